@@ -42,10 +42,10 @@ namespace DrawMethod_UT_Y_QQ_R_N
                 double u = g / Math.Cos(Math.Abs(Math.PI / 2 - n)) + h / (o * Math.Cos(Math.Abs(Math.PI / 2 - n)));//变通侧斜腰段尾段两段长度
                 double v = i / Math.Cos(Math.Abs(Math.PI / 2 - n));//切切侧尾段长度
 
-                double w = r / (o * Math.Cos(Math.Abs(Math.PI / 2 - n))) + u;//变通侧外长
-                double x = p * Math.Tan(Math.Abs(Math.PI / 2 - n));//切切侧底面宽
-                double y = t / (o * Math.Cos(Math.Abs(Math.PI / 2 - n))) + u;//变通侧内长
-                double z = j * Math.Tan(Math.Abs(Math.PI / 2 - n));//入口处底面宽
+                double bqOuterLength = r / (o * Math.Cos(Math.Abs(Math.PI / 2 - n))) + u;//变通侧外长
+                double qqFloorWidth = p * Math.Tan(Math.Abs(Math.PI / 2 - n));//切切侧底面宽
+                double bqInnerLength = t / (o * Math.Cos(Math.Abs(Math.PI / 2 - n))) + u;//变通侧内长
+                double entryFloorWidth = j * Math.Tan(Math.Abs(Math.PI / 2 - n));//入口处底面宽
 
                 double posX = d["x"];
                 double posY = d["y"];
@@ -54,16 +54,16 @@ namespace DrawMethod_UT_Y_QQ_R_N
 
                 // Both outlines share the floor z = -q; PP sits at x = p and QQ at x = j, so the
                 // loft runs across the width between the two sections.
-                Point PP1 = new Point(p, x + u, -q + t);
-                Point PP2 = new Point(p, x - v, -q + t);
-                Point PP3 = new Point(p, x - v, -q);
-                Point PP4 = new Point(p, x + y, -q);
+                Point PP1 = new Point(p, qqFloorWidth + u, -q + t);
+                Point PP2 = new Point(p, qqFloorWidth - v, -q + t);
+                Point PP3 = new Point(p, qqFloorWidth - v, -q);
+                Point PP4 = new Point(p, qqFloorWidth + bqInnerLength, -q);
                 Point[] PP5 = new Point[] { PP1, PP2, PP3, PP4 };
 
-                Point QQ1 = new Point(j, z + u, -q + r);
-                Point QQ2 = new Point(j, z - v, -q + r);
-                Point QQ3 = new Point(j, z - v, -q);
-                Point QQ4 = new Point(j, z + w, -q);
+                Point QQ1 = new Point(j, entryFloorWidth + u, -q + r);
+                Point QQ2 = new Point(j, entryFloorWidth - v, -q + r);
+                Point QQ3 = new Point(j, entryFloorWidth - v, -q);
+                Point QQ4 = new Point(j, entryFloorWidth + bqOuterLength, -q);
                 Point[] QQ5 = new Point[] { QQ1, QQ2, QQ3, QQ4 };
 
                 ulong idPP5 = CCreateObject.CreatePline(ref PP5[0], PP5.Length, true);

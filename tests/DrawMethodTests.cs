@@ -23,7 +23,6 @@ namespace Tests
             this.routine = routine;
         }
 
-        // a = 90 drops the skew terms: q = 2, p = 2, r = 3, t = 2, u = 2, v = 1, w = 3.5, y = 3.
         static Dictionary<string, double> Numbers() => new Dictionary<string, double>
         {
             ["H"] = 1, ["TMH1"] = 1, ["BQL1"] = 1, ["BQH2"] = 2, ["QQL1"] = 1, ["QQW1"] = 1, ["QQW2"] = 1,
