@@ -58,24 +58,24 @@ namespace DrawMethod_UT_Y_QQ_R_N
                 Point PP2 = new Point(p, qqFloorWidth - v, -q + t);
                 Point PP3 = new Point(p, qqFloorWidth - v, -q);
                 Point PP4 = new Point(p, qqFloorWidth + bqInnerLength, -q);
-                Point[] PP5 = new Point[] { PP1, PP2, PP3, PP4 };
+                Point[] PP = new Point[] { PP1, PP2, PP3, PP4 };
 
                 Point QQ1 = new Point(j, entryFloorWidth + u, -q + r);
                 Point QQ2 = new Point(j, entryFloorWidth - v, -q + r);
                 Point QQ3 = new Point(j, entryFloorWidth - v, -q);
                 Point QQ4 = new Point(j, entryFloorWidth + bqOuterLength, -q);
-                Point[] QQ5 = new Point[] { QQ1, QQ2, QQ3, QQ4 };
+                Point[] QQ = new Point[] { QQ1, QQ2, QQ3, QQ4 };
 
-                ulong idPP5 = CCreateObject.CreatePline(ref PP5[0], PP5.Length, true);
-                ulong idQQ5 = CCreateObject.CreatePline(ref QQ5[0], QQ5.Length, true);
-                ulong[] tempIdQQPP = { idPP5, idQQ5 };
+                ulong idPP = CCreateObject.CreatePline(ref PP[0], PP.Length, true);
+                ulong idQQ = CCreateObject.CreatePline(ref QQ[0], QQ.Length, true);
+                ulong[] outlineIds = { idPP, idQQ };
                 // The loft reads the two outline ids in array order, PP first, then QQ.
-                ulong id = CCreateObject.LoftSolid(ref tempIdQQPP[0], tempIdQQPP.Length);
+                ulong id = CCreateObject.LoftSolid(ref outlineIds[0], outlineIds.Length);
 
                 // The outlines are needed only to build the loft and are removed once the solid
                 // exists.
-                CCreateObject.ObjectDelete(idPP5);
-                CCreateObject.ObjectDelete(idQQ5);
+                CCreateObject.ObjectDelete(idPP);
+                CCreateObject.ObjectDelete(idQQ);
 
                 // Rotation comes before the move, so it turns about the origin and the placement
                 // offset is not rotated.
