@@ -83,13 +83,13 @@ namespace DrawMethod_UT_Y_QQ_R_N
 
                 CCreateObject.ObjectMove(id, new Point(0, 0, 0), new Point(posX, posY, posZ));
 
-                foreach (var var in s)
+                foreach (var entry in s)
                 {
-                    Tools.AddXData(id, var.Key, var.Value);
+                    Tools.AddXData(id, entry.Key, entry.Value);
                 }
-                foreach (var var in d)
+                foreach (var entry in d)
                 {
-                    Tools.AddXData(id, var.Key, var.Value.ToString());
+                    Tools.AddXData(id, entry.Key, entry.Value.ToString());
                 }
 
                 // Throws if s has no "color" entry or if the text is not a colour name
